@@ -195,7 +195,7 @@ namespace telvoFen.Controllers
                     }
 
                     tbproduct.UpdateDate = DateTime.Now;
-                    db.Entry(tbproduct).State = System.Data.EntityState.Modified; 
+                    db.Entry(tbproduct).State = EntityState.Modified; 
                     db.SaveChanges();
                     return RedirectToAction("Index");
                 }

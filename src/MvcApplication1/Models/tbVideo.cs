@@ -3,7 +3,6 @@ using System.ComponentModel.DataAnnotations;
 using System.Web;
 using System.Data.SqlClient;
 using System.ComponentModel;
-using Microsoft.Web.Mvc;
 
 namespace telvoFen.Models
 {

@@ -1,0 +1,10 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace telvoFen.Models
+{
+    public class tbFeatureEvent
+    {
+        [Key]
+        public int FeatureID { get; set; }
+    }
+}
