@@ -85,7 +85,7 @@ case "${1:-start}" in
     sed -e 's/Database=telvofen;/Database=telvofen_test;/' -e 's/key="Page" value="10"/key="Page" value="2"/' "$top/src/Web.config" > "$site/Web.config"
     trap 'halt test' EXIT
     serve "$site" 8081 9001 test
-    TELVOFEN_URL=http://127.0.0.1:8081 TELVOFEN_SITE=$site dotnet test "$top/tests/telvoFen.Tests.csproj" -nologo
+    TELVOFEN_URL=http://127.0.0.1:8081 dotnet test "$top/tests/telvoFen.Tests.csproj" -nologo
     ;;
   *)
     echo "usage: $0 start|stop|test" >&2
