@@ -8,12 +8,13 @@ set -euo pipefail
 top=$(cd "$(dirname "$0")" && pwd)
 state=/tmp/telvofen
 
-database() { # $1: the database to create (if missing) and fill with the schema
+database() { # $1: the database to create (if missing, or anew with $2=fresh) and fill with the schema
   if ! mysqladmin ping --silent 2>/dev/null; then
     mkdir -p /run/mysqld && chown mysql:mysql /run/mysqld
     (mysqld_safe > /dev/null 2>&1 &)
     for i in $(seq 60); do mysqladmin ping --silent 2>/dev/null && break; sleep 1; done
   fi
+  [ "${2:-}" = fresh ] && mysql -u root -e "DROP DATABASE IF EXISTS $1"
   mysql -u root <<SQL
 CREATE DATABASE IF NOT EXISTS $1 CHARACTER SET utf8mb4 COLLATE utf8mb4_unicode_ci;
 CREATE USER IF NOT EXISTS 'telvofen'@'127.0.0.1' IDENTIFIED BY 'telvofen';
@@ -77,8 +78,7 @@ case "${1:-start}" in
     ;;
   test)
     dotnet build "$top/src/telvoFen.csproj" -nologo -v q
-    mysql -u root -e "DROP DATABASE IF EXISTS telvofen_test" 2>/dev/null || true
-    database telvofen_test
+    database telvofen_test fresh
     site=$state/test/site
     rm -rf "$site" && mkdir -p "$site/Content/Upload"
     cp -r "$top/src/bin" "$top/src/Views" "$top/src/Global.asax" "$site/"

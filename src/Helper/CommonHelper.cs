@@ -16,7 +16,7 @@ namespace telvoFen.Helper
         // A new unique name for the upload, keeping its extension, as a URL under urlImage.
         public static string getFileName(HttpPostedFileBase file, string urlImage)
         {
-            return urlImage + Guid.NewGuid().ToString("N") + Path.GetExtension(file.FileName).ToLowerInvariant();
+            return urlImage + Guid.NewGuid().ToString("N") + Path.GetExtension(file.FileName);
         }
 
         // The file in folder that such a URL names.
