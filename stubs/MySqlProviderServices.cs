@@ -204,10 +204,6 @@ namespace Stubs.MySql
                 case DbExpressionKind.Limit:
                     var limit = (DbLimitExpression)e;
                     s = Relation(limit.Argument);
-                    if (s.Limit != null)
-                    {
-                        s = new Select { From = "(" + s + ") AS `Limit`", Row = "Limit" };
-                    }
                     s.Limit = Sql(limit.Limit);
                     return s;
                 case DbExpressionKind.GroupBy:
@@ -222,14 +218,10 @@ namespace Stubs.MySql
                     s.Columns = string.Join(", ", columns.Select((c, i) => c + " AS " + names[i]));
                     return s;
                 case DbExpressionKind.InnerJoin:
-                case DbExpressionKind.LeftOuterJoin:
                     var join = (DbJoinExpression)e;
                     var row = new Dictionary<string, object>();
-                    var from = JoinInput(join.Left, row) + (e.ExpressionKind == DbExpressionKind.InnerJoin ? " INNER JOIN " : " LEFT OUTER JOIN ") + JoinInput(join.Right, row);
+                    var from = JoinInput(join.Left, row) + " INNER JOIN " + JoinInput(join.Right, row);
                     return new Select { From = from + " ON " + Sql(join.JoinCondition), Row = row };
-                case DbExpressionKind.CrossJoin:
-                    row = new Dictionary<string, object>();
-                    return new Select { From = string.Join(" CROSS JOIN ", ((DbCrossJoinExpression)e).Inputs.Select(b => JoinInput(b, row)).ToList()), Row = row };
             }
             throw new NotSupportedException("MariaDB stand-in: no SQL for " + e.ExpressionKind);
         }
@@ -263,8 +255,7 @@ namespace Stubs.MySql
 
         private static string AggregateName(DbAggregate aggregate)
         {
-            var name = ((DbFunctionAggregate)aggregate).Function.Name.ToUpperInvariant();
-            return name == "BIGCOUNT" ? "COUNT" : name;
+            return ((DbFunctionAggregate)aggregate).Function.Name.ToUpperInvariant();
         }
 
         private string Projection(DbExpression projection)
@@ -311,12 +302,6 @@ namespace Stubs.MySql
                 case DbExpressionKind.Not: return "(NOT " + Sql(((DbUnaryExpression)e).Argument) + ")";
                 case DbExpressionKind.IsNull: return "(" + Sql(((DbUnaryExpression)e).Argument) + " IS NULL)";
                 case DbExpressionKind.Cast: return Sql(((DbUnaryExpression)e).Argument);
-                case DbExpressionKind.Case:
-                    var c = (DbCaseExpression)e;
-                    return "(CASE" + string.Concat(c.When.Select((w, i) => " WHEN " + Sql(w) + " THEN " + Sql(c.Then[i]))) + " ELSE " + Sql(c.Else) + " END)";
-                case DbExpressionKind.Plus: return Arithmetic(e, " + ");
-                case DbExpressionKind.Minus: return Arithmetic(e, " - ");
-                case DbExpressionKind.Multiply: return Arithmetic(e, " * ");
             }
             throw new NotSupportedException("MariaDB stand-in: no SQL for " + e.ExpressionKind);
         }
@@ -325,11 +310,6 @@ namespace Stubs.MySql
         {
             var b = (DbBinaryExpression)e;
             return "(" + Sql(b.Left) + op + Sql(b.Right) + ")";
-        }
-
-        private string Arithmetic(DbExpression e, string op)
-        {
-            return "(" + string.Join(op, ((DbArithmeticExpression)e).Arguments.Select(Sql)) + ")";
         }
     }
 }
