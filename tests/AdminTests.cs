@@ -21,7 +21,7 @@ namespace telvoFen.Tests
             Assert.Contains("<td>" + name + " mới</td>\n            <td>Machines</td>", admin.Get("/Category").Html);
             Assert.Equal(created, admin.Get("/Category/Edit/" + id).Field("CreateDate"));
 
-            admin.Post("/Category/Delete/" + id);
+            admin.Delete("/Category/Delete/" + id);
             Assert.Equal("/Category", admin.Location);
             Assert.DoesNotContain(name, admin.Get("/Category").Html);
         }
@@ -36,7 +36,7 @@ namespace telvoFen.Tests
             var name = Browser.Unique("Điện tử");
             int category = admin.CreateCategory(name);
             admin.CreateSubCategory(category, "Tivi " + name);
-            admin.Post("/Category/Delete/" + category);
+            admin.Delete("/Category/Delete/" + category);
             Assert.Equal("/Category/Delete/" + category + "?saveChangesError=True", admin.Location);
             Assert.Contains("Không thể xóa.", admin.Get(admin.Location).Html);
             Assert.Contains(name, admin.Get("/Category").Html);
@@ -87,6 +87,9 @@ namespace telvoFen.Tests
             Assert.Contains("<h2>" + name + " điện</h2>", new Browser().Get("/SubCategory/Index/" + id).Html);
 
             admin.Post("/SubCategory/Delete/" + id);
+            Assert.Null(admin.Location);
+            Assert.Equal(HttpStatusCode.OK, new Browser().Get("/SubCategory/Index/" + id).Status);
+            admin.Delete("/SubCategory/Delete/" + id);
             Assert.Equal("/SubCategory/List", admin.Location);
             Assert.Equal(HttpStatusCode.NotFound, admin.Get("/SubCategory/Index/" + id).Status);
         }
@@ -130,7 +133,7 @@ namespace telvoFen.Tests
             Assert.Equal(HttpStatusCode.NotFound, new Browser().Get(image).Status);
             Assert.Equal(HttpStatusCode.OK, new Browser().Get(replaced).Status);
 
-            admin.Post("/Product/Delete/" + id);
+            admin.Delete("/Product/Delete/" + id);
             Assert.Equal("/Product", admin.Location);
             Assert.Equal(HttpStatusCode.NotFound, new Browser().Get(replaced).Status);
             Assert.DoesNotContain("Tivi Sony", admin.Get("/Product?SubID=" + sub).Html);

@@ -54,6 +54,12 @@ namespace telvoFen.Tests
             return Send(new HttpRequestMessage(HttpMethod.Post, path) { Content = new FormUrlEncodedContent(Pairs(fields)) });
         }
 
+        // Deletes as the Delete page's button does: the form's token goes back with the post.
+        public Browser Delete(string path)
+        {
+            return Post(path, "__RequestVerificationToken", Get(path).Field("__RequestVerificationToken"));
+        }
+
         // A multipart form, as the product pages send it, with an optional file in the field "file".
         public Browser Upload(string path, byte[] file, string fileName, params object[] fields)
         {

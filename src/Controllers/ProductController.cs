@@ -234,6 +234,7 @@ namespace telvoFen.Controllers
         // POST: /Product/Delete/5
         [HttpPost, ActionName("Delete")]
         [Authorize]
+        [ValidateAntiForgeryToken]
         public ActionResult DeleteConfirmed(int id)
         {
             try

@@ -130,6 +130,7 @@ namespace telvoFen.Controllers
 
         [HttpPost, ActionName("Delete")]
         [Authorize]
+        [ValidateAntiForgeryToken]
         public ActionResult DeleteConfirmed(int id)
         {
             try

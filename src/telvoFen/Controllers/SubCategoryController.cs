@@ -166,6 +166,7 @@ using PagedList;
 
         [HttpPost, ActionName("Delete")]
         [Authorize]
+        [ValidateAntiForgeryToken]
         public ActionResult DeleteConfirmed(int id)
         {
           try
