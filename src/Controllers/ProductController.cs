@@ -22,7 +22,7 @@ namespace telvoFen.Controllers
             var tbproduct = db.Product.Include(t => t.SubCategory);
             try
             {
-                if (SubID != null && SubID != 0 && SubID != null)
+                if (SubID != null && SubID != 0)
                 {
                     ViewBag.SubID = new SelectList(db.SubCategory, "SubID", "SubNameVN", SubID);
                     ViewBag.currentFilter = SubID;

@@ -18,7 +18,7 @@ namespace telvoFen.Models
         [DataType(DataType.Date)]
         [DisplayFormat(DataFormatString = "{0:MM/dd/yyyy}", ApplyFormatInEditMode = true)]
         [Required(ErrorMessage = "Vui lòng nhập ngày diễn ra sự kiện.")]
-        [Date(ErrorMessage="Vui lòng nhập ngày tháng theo định dạng MM/dd/yyyy"),]
+        [Date(ErrorMessage="Vui lòng nhập ngày tháng theo định dạng MM/dd/yyyy")]
         [DisplayName("Ngày diễn ra sự kiện:")]
         public System.DateTime? StartDate { get; set; }
         [DataType(DataType.Date)]
